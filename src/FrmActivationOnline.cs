@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.Windows.Input;
 using System.IO;
 using global::Dratetra.Exam.Encrypt;
-using global::Dratetra.Exam.Encrypt.Properties;
-using Wellazo.Exams.Dratetra.UI.Controls;
 using Exam = global::Dratetra.Exam.Base;
 using Wellazo.Text;
 using Wellazo.Exams.Dratetra.Encryption;
@@ -107,6 +105,41 @@ namespace Wellazo.Exams.Dratetra.UI.Forms
         {
             ReleaseCapture();
             SendMessage(this.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
+        }
+
+        private void UCOnlineActivtor_OnBtnSwitchOnline(object sender, EventArgs e)
+        {
+            Width = 400;
+            Height = 500;
+        }
+
+        private void BntValidate_Click(object sender, EventArgs e)
+        {
+            var err = ActiveOffline(UCOnlineActivtor.Card, UCOnlineActivtor.Password, out _);
+            if (err == null)
+            {
+                DialogResult = DialogResult.OK;
+            }
+            else
+            {
+                MessageBox.Show(err);
+            }
+        }
+
+        private void BtnTempUse_Click(object sender, EventArgs e)
+        {
+            DialogResult = DialogResult.Retry;
+        }
+
+        private void UcLogin_OnBtnRegister(object sender, EventArgs e)
+        {
+            new FrmMember(WebAccessor, Title).ShowDialog(this);
+        }
+
+        private void UcLogin_OnActivated(object sender, EventArgs e)
+        {
+            PersionVersionEncryptModuleEntry.IsActivation = true;
+            DialogResult = DialogResult.OK;
         }
 
         private void UcLogin_OnSwitchOffline(object sender, EventArgs e)
