@@ -52,7 +52,7 @@ namespace Wellazo.Exams.Dratetra.UI.Forms
             }
 
 
-            this.UCOnlineActivtor.OnActivateClick += new EventHandler(BntValidate_Click);
+            this.UCOnlineActivtor.OnActivateClick += new EventHandler(BtnValidate_Click);
             this.UCOnlineActivtor.OnCloseClick += new EventHandler(BtnExit_Click);
             this.UCOnlineActivtor.OnTryUseClick += new EventHandler(BtnTempUse_Click);
 
@@ -113,7 +113,7 @@ namespace Wellazo.Exams.Dratetra.UI.Forms
             Height = 500;
         }
 
-        private void BntValidate_Click(object sender, EventArgs e)
+        private void BtnValidate_Click(object sender, EventArgs e)
         {
             var err = ActiveOffline(UCOnlineActivtor.Card, UCOnlineActivtor.Password, out _);
             if (err == null)
