@@ -10,7 +10,7 @@ namespace Wellazo.Exams.Dratetra.UI.Forms
         private void InitializeComponent()
         {
             elemHostLogin = new ElementHost { Dock = DockStyle.Left, Width = 400, Child = ucLogin = new UCLogin() };
-            elemHostOffline = new ElementHost { Dock = DockStyle.Fill, Child = UCOnlineActivtor = new UCOnlineActivate() };
+            elemHostOffline = new ElementHost { Dock = DockStyle.Fill, Child = UCOnlineActivator = new UCOnlineActivate() };
             Controls.Add(elemHostOffline);
             Controls.Add(elemHostLogin);
             FormBorderStyle = FormBorderStyle.None;

@@ -18,7 +18,7 @@ namespace Wellazo.Exams.Dratetra.UI.Forms
     {
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Integration.ElementHost elemHostOffline;
-        private global::Wellazo.Dratetra.Exams.UI.UserControls.UCOnlineActivate UCOnlineActivtor;
+        private global::Wellazo.Dratetra.Exams.UI.UserControls.UCOnlineActivate UCOnlineActivator;
         private System.Windows.Forms.Integration.ElementHost elemHostLogin;
         private global::Wellazo.Dratetra.Exams.UI.UserControls.UCLogin ucLogin;
 
@@ -41,35 +41,35 @@ namespace Wellazo.Exams.Dratetra.UI.Forms
             Directlogin = directionLogin;
             InitializeComponent();
 
-            this.UCOnlineActivtor.IsOnlineOnly = isonlineOnly;
+            this.UCOnlineActivator.IsOnlineOnly = isonlineOnly;
 
-            this.UCOnlineActivtor.Title = ucLogin.Title = Title = title;
+            this.UCOnlineActivator.Title = ucLogin.Title = Title = title;
 
             this.WebAccessor = webAccessor;
             if (!offmode)
             {
-                UCOnlineActivtor_OnBtnSwitchOnline(this, null);
+                UCOnlineActivator_OnBtnSwitchOnline(this, null);
             }
 
 
-            this.UCOnlineActivtor.OnActivateClick += new EventHandler(BtnValidate_Click);
-            this.UCOnlineActivtor.OnCloseClick += new EventHandler(BtnExit_Click);
-            this.UCOnlineActivtor.OnTryUseClick += new EventHandler(BtnTempUse_Click);
+            this.UCOnlineActivator.OnActivateClick += new EventHandler(BtnValidate_Click);
+            this.UCOnlineActivator.OnCloseClick += new EventHandler(BtnExit_Click);
+            this.UCOnlineActivator.OnTryUseClick += new EventHandler(BtnTempUse_Click);
 
             this.ucLogin.IsOnlyOnlineMode = isonlineOnly;
-            this.UCOnlineActivtor.OnBtnSwitchOnline += new EventHandler(UCOnlineActivtor_OnBtnSwitchOnline);
+            this.UCOnlineActivator.OnBtnSwitchOnline += new EventHandler(UCOnlineActivator_OnBtnSwitchOnline);
             this.ucLogin.OnClosed += new EventHandler(BtnExit_Click);
             this.ucLogin.OnSwitchOffline += new EventHandler(UcLogin_OnSwitchOffline);
             this.ucLogin.OnTryUse += new EventHandler(BtnTempUse_Click);
             this.ucLogin.OnBtnRegister += new EventHandler(UcLogin_OnBtnRegister);
             this.ucLogin.OnLogin += new EventHandler(BtnLogin_Click);
             this.ucLogin.OnActivated += new EventHandler(UcLogin_OnActivated);
-            this.UCOnlineActivtor.OnDragMove += new EventHandler(UCOnlineActivtor_OnDragMove);
+            this.UCOnlineActivator.OnDragMove += new EventHandler(UCOnlineActivator_OnDragMove);
             this.ucLogin.Mode = webAccessor != null && webAccessor.UserName != null ? global::Wellazo.Dratetra.Exams.UI.UserControls.UCLogin.ModeType.Login : global::Wellazo.Dratetra.Exams.UI.UserControls.UCLogin.ModeType.Offline;
 
             RijndaelManaged = new RijndaelManaged();
 
-            this.ucLogin.OnDragMove += new EventHandler(UCOnlineActivtor_OnDragMove);
+            this.ucLogin.OnDragMove += new EventHandler(UCOnlineActivator_OnDragMove);
 
             var r = RijndaelManaged;
             r.BlockSize = 128;
@@ -101,13 +101,13 @@ namespace Wellazo.Exams.Dratetra.UI.Forms
             }
         }
 
-        private void UCOnlineActivtor_OnDragMove(object sender, EventArgs e)
+        private void UCOnlineActivator_OnDragMove(object sender, EventArgs e)
         {
             ReleaseCapture();
             SendMessage(this.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
         }
 
-        private void UCOnlineActivtor_OnBtnSwitchOnline(object sender, EventArgs e)
+        private void UCOnlineActivator_OnBtnSwitchOnline(object sender, EventArgs e)
         {
             Width = 400;
             Height = 500;
@@ -115,7 +115,7 @@ namespace Wellazo.Exams.Dratetra.UI.Forms
 
         private void BtnValidate_Click(object sender, EventArgs e)
         {
-            var err = ActiveOffline(UCOnlineActivtor.Card, UCOnlineActivtor.Password, out _);
+            var err = ActiveOffline(UCOnlineActivator.Card, UCOnlineActivator.Password, out _);
             if (err == null)
             {
                 DialogResult = DialogResult.OK;
